@@ -1,0 +1,44 @@
+using UnityEngine;
+
+[AddComponentMenu("Camera-Control/Smooth Follow CSharp")]
+public class SmoothFollowCS : MonoBehaviour {
+	public Transform target;
+	public float distance = 10.0f;
+	public float height = 5.0f;
+	public float heightDamping = 2.0f;
+	public float rotationDamping = 3.0f;
+
+	void LateUpdate () {
+
+        // The target is taken from the Pivot tag every frame, replacing any inspector value.
+        target = GameObject.FindGameObjectWithTag("Pivot").transform;
+		if (!target)
+			return;
+
+		
+		var wantedRotationAngle = target.eulerAngles.y ;
+		var wantedHeight = target.position.y + height;
+		
+		var currentRotationAngle = transform.eulerAngles.y;
+		var currentHeight = transform.position.y;
+
+				// Only yaw and height are damped; with rotationDamping 3 at 60 fps each frame
+				// closes 5% of the angle gap.
+				currentRotationAngle = Mathf.LerpAngle (currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+				currentHeight = Mathf.Lerp (currentHeight, wantedHeight, heightDamping * Time.deltaTime);
+		
+
+
+		Quaternion currentRotation = Quaternion.Euler (0, currentRotationAngle, 0);
+		
+		// Placed distance behind the target along the damped yaw, then given the damped height,
+		// then aimed at the target.
+		transform.position = target.position;
+        transform.position -= currentRotation * Vector3.forward * distance;
+
+		
+		transform.position = new Vector3(transform.position.x ,currentHeight , transform.position.z);
+       
+		transform.LookAt (target);
+	}
+}
