@@ -26,9 +26,13 @@ public class MainMenuClickListeners : MonoBehaviour {
             exitClassObject.Call("CreateExitDialog");
         }
 
-        // Only the press event is wired here; the sprite is then set so the icon matches the
-        // stored sound state on entry.
+        // Sound acts on press only; the sprite is then set so the icon matches the stored sound
+        // state on entry.
         Sound.GetComponent<DialogButton>().TouchDown_Click_Event += this.SoundClickListener;
+        Play.GetComponent<DialogButton>().TouchDown_Click_Event += this.PlayClickListener;
+        Play.GetComponent<DialogButton>().TouchUp_Click_Event += this.PlayUpClickListener;
+        RateUs.GetComponent<DialogButton>().TouchDown_Click_Event += this.RateUsClickListener;
+        RateUs.GetComponent<DialogButton>().TouchUp_Click_Event += this.RateUsUpClickListener;
         if (StaticVariables.soundsEnabled) {
             Sound.GetComponent<SpriteRenderer>().sprite = Resources.Load("Sound", typeof(Sprite)) as Sprite;
         } else {
@@ -40,7 +44,7 @@ public class MainMenuClickListeners : MonoBehaviour {
         mAudioScript.playButtonClickSound();
     }
 
-    public void RateUsUpClickListener() {
+    public void RateUsUpClickListener(GameObject sender) {
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.dino.simulator");
     }
 
@@ -62,7 +66,7 @@ public class MainMenuClickListeners : MonoBehaviour {
 
     }
 
-    public void PlayUpClickListener()
+    public void PlayUpClickListener(GameObject sender)
     {        
         // Loads by scene name, so DinoSelection must be in the build settings.
         Application.LoadLevel("DinoSelection");
