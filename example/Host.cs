@@ -6,11 +6,10 @@ using UnityEngine;
 
 /// <summary>
 /// Unity's part of the game: starts it at LoadingScene, turns each typed command into input and
-/// frames at 60 per second, and prints what it is asked to show.
+/// frames at 60 a second, and prints what it is asked to show.
 /// </summary>
 public class Host
 {
-    const int FramesPerSecond = 60;
     readonly TextWriter output;
 
     public Host(TextWriter output)
@@ -41,7 +40,7 @@ public class Host
                 case "click": Pointer(words[1], 0, 0, 0); break;
                 case "drag": Pointer(words[1], Number(words[2]), Number(words[3]), Number(words[4])); break;
                 case "key": Input.TapKey(Enum.Parse<KeyCode>(words[1], true)); Frames(1); break;
-                case "wait": Frames((int)Math.Round(Number(words[1]) * FramesPerSecond)); break;
+                case "wait": Frames((int)Math.Round(Number(words[1]) / Engine.FrameTime)); break;
                 case "score": StaticVariables.mScore += int.Parse(words[1]); Frames(1); break;
                 case "pause": Pause(); break;
                 case "show": Show(words[1]); break;
@@ -81,7 +80,7 @@ public class Host
         var at = ScreenPoint(target);
         var held = at + new Vector3(dx, dy, 0);
         Press(at, TouchPhase.Began);
-        for (int i = 0; i < Math.Round(seconds * FramesPerSecond); i++) Press(held, TouchPhase.Moved);
+        for (int i = 0; i < Math.Round(seconds / Engine.FrameTime); i++) Press(held, TouchPhase.Moved);
         Press(held, TouchPhase.Ended);
         Frames(1);
     }
