@@ -100,7 +100,7 @@ public class Host
     }
 
     /// <summary>A GUI texture's centre, or where the HUD camera sees the object.</summary>
-    static Vector3 ScreenPoint(GameObject target)
+    public static Vector3 ScreenPoint(GameObject target)
     {
         var texture = target.GetComponent<GUITexture>();
         var at = target.transform.position;

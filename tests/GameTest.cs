@@ -35,11 +35,8 @@ public abstract class GameTest
     protected static GameObject Find(string name) => Engine.Objects.First(g => g.name == name);
     protected static Transform At(string name) => Find(name).transform;
 
-    protected static Vector3 OnScreen(string name) =>
-        GameObject.FindWithTag("HUDCamera").GetComponent<Camera>().WorldToScreenPoint(At(name).position);
-
     /// <summary>The joystick's rest point, moved by dx, dy pixels.</summary>
-    protected static Vector3 Stick(float dx, float dy) => new Vector3(0.1f * Screen.width + dx, 0.15f * Screen.height + dy, 0);
+    protected static Vector3 Stick(float dx, float dy) => Host.ScreenPoint(Find("Joystick")) + new Vector3(dx, dy, 0);
 
     protected static void Touch(Vector3 at, TouchPhase phase, int frames = 1)
     {

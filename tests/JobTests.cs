@@ -225,7 +225,7 @@ public class JobTests : GameTest
     {
         Run("load DinoSelection");
         var forward = Find("Forward");
-        var at = OnScreen("Forward");
+        var at = Host.ScreenPoint(forward);
         Touch(at, TouchPhase.Began);
         Assert.Equal("Forward pressed", forward.GetComponent<SpriteRenderer>().sprite.name);
         Assert.Contains("audio: PlayOneShot click", Run("wait 0.5"));
