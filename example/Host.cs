@@ -63,7 +63,13 @@ public class Host
         for (int i = 0; i < count && !Engine.quit; i++) Engine.Frame();
     }
 
-    static GameObject Find(string name) => Engine.Objects.FirstOrDefault(g => g.name == name);
+    /// <summary>The object of that name, active or not; a miss is printed and gives null.</summary>
+    GameObject Find(string name)
+    {
+        var found = Engine.Objects.FirstOrDefault(g => g.name == name);
+        if (found == null) output.WriteLine("no object " + name);
+        return found;
+    }
 
     /// <summary>
     /// Presses at the object's screen point, holds dx, dy pixels off it for the given seconds,
@@ -72,11 +78,7 @@ public class Host
     void Pointer(string name, float dx, float dy, float seconds)
     {
         var target = Find(name);
-        if (target == null)
-        {
-            output.WriteLine("no object " + name);
-            return;
-        }
+        if (target == null) return;
         var at = ScreenPoint(target);
         var held = at + new Vector3(dx, dy, 0);
         Press(at, TouchPhase.Began);
@@ -116,11 +118,7 @@ public class Host
     void Pause()
     {
         var screen = Find("PauseScreen");
-        if (screen == null)
-        {
-            output.WriteLine("no object PauseScreen");
-            return;
-        }
+        if (screen == null) return;
         StaticVariables.game_Pause = true;
         screen.SetActive(true);
         Frames(1);
@@ -129,11 +127,7 @@ public class Host
     void Show(string name)
     {
         var target = Find(name);
-        if (target == null)
-        {
-            output.WriteLine("no object " + name);
-            return;
-        }
+        if (target == null) return;
         var t = target.transform;
         var line = $"{name}: active {target.activeSelf}, position {t.position}, scale {t.localScale}, rotation {t.eulerAngles}";
         var render = target.GetComponent<SpriteRenderer>();
