@@ -23,6 +23,7 @@ public class DialogButton : MonoBehaviour
     /// is non-null.
     /// </summary>
     private Transform selected;
+    private int touchFinger;
     private float px;
     private float py;
 
@@ -145,6 +146,7 @@ public class DialogButton : MonoBehaviour
 
                                 selected = transform;
                                 isTouchDown = true;
+                                touchFinger = touch.fingerId;
 
                                 if(!disabled){
                                     if(hasTexture){
@@ -170,7 +172,7 @@ public class DialogButton : MonoBehaviour
                     {
                         // While disabled the press is still recorded, but the release fires no
                         // event and restores no scale or sprite.
-                        if(isTouchDown){
+                        if(isTouchDown && touch.fingerId == touchFinger){
                             isTouchDown = false;
                             if(!disabled){
                                 iTween.ScaleTo (gameObject,

@@ -82,7 +82,7 @@ public class MainMenuClickListeners : MonoBehaviour {
             if (Application.platform == RuntimePlatform.Android) {
                 exitClassObject.Call("ShowExitDialog");
                 UnityAdsHelper.ShowAd();
-            } else {
+            } else if (exitClassObject != null) {
 
                 exitClassObject.Call("ShowExitDialog");
             }

@@ -37,7 +37,7 @@ public class PlayerJoyStick : MonoBehaviour {
         player = GameObject.FindWithTag("Player").transform;
         controller = player.gameObject.GetComponent<CharacterController>();
         if (StaticVariables.game_Pause == false) {
-            // Latches the first touch that hits the joystick and keeps its index until all touches
+            // Latches the first touch that hits the joystick and keeps its finger until all touches
             // end.
             if ((Input.touchCount > 0) && !isJoyStickTouched) {
                 for (int i = 0; i < Input.touchCount; i++) {
@@ -46,7 +46,7 @@ public class PlayerJoyStick : MonoBehaviour {
                         if (guiTexture.HitTest(Input.GetTouch(i).position)) {
                             isJoyStickTouched = true;
                             StaticVariables.isTouch = true;
-                            touchToWatch = i;
+                            touchToWatch = Input.GetTouch(i).fingerId;
 
                             break;
 
@@ -82,8 +82,15 @@ public class PlayerJoyStick : MonoBehaviour {
     /// 0.1).
     /// </summary>
     Vector3 moveJoyStick() {
-        float x = (Input.GetTouch(touchToWatch).position.x / Screen.width);
-        float y = (Input.GetTouch(touchToWatch).position.y / Screen.height);
+        // Follows the latched finger, or touch 0 once that finger has lifted.
+        Touch watched = Input.GetTouch(0);
+        for (int i = 0; i < Input.touchCount; i++) {
+            if (Input.GetTouch(i).fingerId == touchToWatch) {
+                watched = Input.GetTouch(i);
+            }
+        }
+        float x = (watched.position.x / Screen.width);
+        float y = (watched.position.y / Screen.height);
         Vector3 posDelta = Vector3.ClampMagnitude(new Vector3(x - joystickOrigionalpos.x
                                                               , y - joystickOrigionalpos.y, 0), maxJoyDelta)
             + joystickOrigionalpos;

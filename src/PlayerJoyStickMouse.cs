@@ -22,7 +22,7 @@ public class PlayerJoyStickMouse : MonoBehaviour {
     AudioScript mAudioScript;
     float speed=1.0f;
     int animIndex = 3;
-    int fingerId;
+    int fingerId = -1;
 
     void Start() {
         joyTrans = transform;
@@ -56,6 +56,7 @@ public class PlayerJoyStickMouse : MonoBehaviour {
                         isJoyStickTouched = false;
                         joyTrans.position = joystickOrigionalpos;
                         fingerId = -1;
+                        StaticVariables.isHorseMoving = false;
                         runIdleAnim();
                     }
                 }

@@ -172,6 +172,11 @@ public class JobTests : GameTest
         Engine.Frame();
         Assert.Equal(0.1f, At("Joystick").position.x, 4);
         Assert.Equal("idle", Find("Dino1").animation.playing);
+        Run("platform android");
+        Touch(Stick(0, 0), TouchPhase.Began);
+        Assert.True(StaticVariables.isHorseMoving);
+        Touch(Stick(0, 0), TouchPhase.Ended);
+        Assert.False(StaticVariables.isHorseMoving);
     }
 
     [Fact]
@@ -189,6 +194,13 @@ public class JobTests : GameTest
         Engine.Frame();
         Assert.Equal(0.1f, At("Joystick").position.x, 4);
         Assert.Equal("idle", Find("Dino1").animation.playing);
+        // A second finger holds the stick while the first lifts.
+        Input.touches.Add(new Touch { position = Stick(0, 300), phase = TouchPhase.Began });
+        Input.touches.Add(new Touch { position = Stick(0, 0), phase = TouchPhase.Began, fingerId = 1 });
+        Engine.Frame();
+        Input.touches.Add(new Touch { position = Stick(40, 0), phase = TouchPhase.Moved, fingerId = 1 });
+        Engine.Frame();
+        Assert.Equal(0.1f + 40f / 960, At("Joystick").position.x, 4);
     }
 
     [Fact]
