@@ -80,7 +80,7 @@ public class DialogButton : MonoBehaviour
         py = transform.localScale.y;
         // render is only assigned here, so Normal, Selected and the texture swaps need Start to
         // have run and a SpriteRenderer on this object.
-        render = gameObject.GetComponent<SpriteRenderer>().renderer as SpriteRenderer;
+        render = GetComponent<SpriteRenderer>();
     }
 
 
@@ -187,7 +187,7 @@ public class DialogButton : MonoBehaviour
                                 {
                                     TouchUp_Click_Event(transform.gameObject);
                                 }
-                            }else{}
+                            }
                         }
 
                         selected = null;
@@ -277,12 +277,6 @@ public class DialogButton : MonoBehaviour
                         }
                     }
 
-                    if (Physics.Raycast (ray,out hit, 100)) {
-                      
-                        if(TouchDown_Click_Event!=null && selected == hit.collider.transform) 
-                        {
-                        }
-                    }
                     selected = null;
                 }
             }

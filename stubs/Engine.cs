@@ -71,7 +71,6 @@ namespace UnityEngine
         internal override bool Alive => base.Alive && gameObject.Alive;
 
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-        public Renderer renderer => GetComponent<Renderer>();
         public Animation animation => GetComponent<Animation>();
         public GUITexture guiTexture => GetComponent<GUITexture>();
     }
