@@ -117,23 +117,13 @@ public class MainScript : MonoBehaviour {
     /// </summary>
     private string ToHourseMinutesSeconds(float seconds) {
         float mseconds = seconds % 60;
-        float ms = (mseconds * 1000);
-        ms %= 100;
         int minutes = ((int)seconds / 60);
-        int hour = minutes / 60;
-        string str = " ";
-        str = ":";
-        return (ToDualDigit(minutes) + str + ToDualDigit((int)mseconds));
+        return (ToDualDigit(minutes) + ":" + ToDualDigit((int)mseconds));
     }
 
     private string ToMinutesSeconds(float seconds) {
         float mseconds = seconds % 60;
-        float ms = (mseconds * 1000);
-        ms %= 100;
         int minutes = ((int)seconds / 60);
-        int hour = minutes / 60;
-        string str = " ";
-        str = ":";
         if (ToDualDigit((int)mseconds).Equals("00")) {
             return (ToDualDigit(minutes) + "Minutes");
         }
