@@ -38,25 +38,25 @@ public class LevelClickListeners : MonoBehaviour
 
         // Hides the first result children of DarkButtons so the bright ones show through; the loop
         // needs at least result children.
-        GameObject light = GameObject.Find("DarkButtons");
+        GameObject dark = GameObject.Find("DarkButtons");
 
         for (int i = 0; i < result; i++)
         {
-            GameObject g = light.transform.GetChild(i).gameObject;
+            GameObject g = dark.transform.GetChild(i).gameObject;
             if (i < result)
             {
                 g.SetActive(false);
             }
         }
 
-        GameObject Bright = GameObject.Find("BrightButtons");
+        GameObject bright = GameObject.Find("BrightButtons");
 
 
         // Only the first result bright buttons keep their colliders, so locked ones get no raycast
         // hits; BrightButtons needs MaxLevels children.
         for (int i = 0; i < StaticVariables.MaxLevels; i++)
         {
-            GameObject g = Bright.transform.GetChild(i).gameObject;
+            GameObject g = bright.transform.GetChild(i).gameObject;
             if (i < result)
             {
                 g.GetComponent<BoxCollider>().enabled = true;

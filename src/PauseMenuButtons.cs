@@ -39,21 +39,21 @@ public class PauseMenuButtons : MonoBehaviour {
         Application.LoadLevel("MainMenuScene");
     }
 
-    void NotNowClickListener(GameObject sended) {
+    void NotNowClickListener(GameObject sender) {
         mAudioScript.playButtonClickSound();
     }
 
-    void NotNowUpClickListener(GameObject sended){
+    void NotNowUpClickListener(GameObject sender){
         // Hiding PauseObj also lets the level clock resume and the controls reappear.
         PauseObj.SetActive(false);
         Buttons.SetActive(true);
     }
 
-    void RestartClickListener(GameObject sended) {
+    void RestartClickListener(GameObject sender) {
         mAudioScript.playButtonClickSound();
     }
 
-    void RestartUpClickListener(GameObject sended) {
+    void RestartUpClickListener(GameObject sender) {
         // Reloads the current scene, so the level's Start resets StaticVariables again.
         Application.LoadLevel(Application.loadedLevel);
     }

@@ -126,9 +126,9 @@ public class PlayerJoyStickMouse : MonoBehaviour {
         }
     }
 
-    public void runWalkAnim(int animIndexX) {
+    public void runWalkAnim(int walkIndex) {
         if (StaticVariables.isHorseAnimatingJumporRearUp == false) {
-            player.animation.Play(AnimationClipsWalk[animIndexX]);
+            player.animation.Play(AnimationClipsWalk[walkIndex]);
             
         }
     }
