@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on, each where it takes a path no job test takes.</summary>
+/// <summary>The rules the features rest on, each where it takes a path no feature test takes.</summary>
 public class RuleTests : GameTest
 {
     [Theory]

@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of ../shared/JOBS.md, through the example's scenes and commands.</summary>
-public class JobTests : GameTest
+/// <summary>One test for each thing the game does, through the example's scenes and commands.</summary>
+public class FeatureTests : GameTest
 {
     [Fact]
     public void BootResetsAlterAdAndOpensTheMainMenu()
